@@ -1,0 +1,30 @@
+using System;
+
+namespace VelleVan.Consts
+{
+    /// <summary>
+    /// Plugin entry covering activation, licence and download state. Nullable flags are left out
+    /// when unset.
+    /// </summary>
+    [Serializable]
+    public class SiSConfigPluginInfo : SiSListItemInfoBase
+    {
+        public bool?                            m_bIsActive;
+        public SiENotifications                 m_eUseState;
+        public string                           m_sPluginName;
+        public string                           m_sVersion;
+        public string                           m_sLicence;
+        public string                           m_sDescription;
+        public string                           m_sLink;
+        public string                           m_sIconGUID;
+        /// <summary>
+        /// Flags for download, link, starting a download and installed state; each stays null
+        /// unless given.
+        /// </summary>
+        public bool?                            m_bIsDownload;
+        public bool?                            m_bIsLink;
+        public bool?                            m_bStartDownload;
+        public bool?                            m_bIsInstalled;
+
+    }
+}

@@ -1,0 +1,36 @@
+using System;
+using System.Collections.Generic;
+
+namespace VelleVan.Consts
+{
+    /// <summary>
+    /// Serial settings and hardware options of this machine type.
+    /// </summary>
+    [Serializable]
+    public class SiSDeviceConfigurationMCL : SiSListItemInfoBase
+    {
+        public string                   m_sDescription;
+        public List<SiSComPortDescItem> m_ComPortsList;
+        public List<SiSBaudRateDescItem>m_BaudRatesList;
+        public bool?                    m_isGearhead;
+        public bool?                    m_isLargeWatertank;
+        public bool?                    m_isScanner;
+        public SiEDeviceType            m_eMCLType;
+        public string                   m_sSerialNumber;
+        public SiEDeviceStatusIcon      m_eStatusIcon;
+        public SiEDeviceStatus          m_eDeviceStatus;
+        public string                   m_sInfoText;
+
+
+        /// <summary>
+        /// Null options mean unknown; the ignore type leaves the device type unchanged.
+        /// </summary>
+        public SiSDeviceConfigurationMCL()
+        {
+            m_isGearhead        = null;
+            m_isLargeWatertank  = null;
+            m_isScanner         = null;
+            m_eMCLType          = SiEDeviceType.eDT_Ignore;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace VelleVan.Consts
+{
+    [Serializable]
+    public class SiSMaterialProcessing : SiSListItemInfoBase
+    {
+        public EProcessingMode eProcessingMode;
+    }
+}

@@ -1,0 +1,93 @@
+using System;
+using System.Windows;
+
+namespace VelleVan
+{
+    /// <summary>
+    /// A process-wide bridge that forwards window and raw HID input to the native device layer.
+    /// </summary>
+    public sealed class SiCAPIHIDDeviceManager : IDisposable
+    {
+        /******************************* Private methods ************/
+        private SiCAPIHIDDeviceManager()
+        {
+            m_bInited = false; 
+        }
+
+        /*
+         * since we are creating a .net object, we must create a static function (getter) to obtain its handle and use it during our app execution
+         */
+        private static readonly SiCAPIHIDDeviceManager instance = new SiCAPIHIDDeviceManager();
+
+        /// <summary>
+        /// The single instance is created during type initialization and shared by every caller.
+        /// </summary>
+        public static SiCAPIHIDDeviceManager Instance               
+        {
+          get { return instance;}
+        }
+
+        /// <summary>
+        /// This method is empty, so Dispose releases nothing.
+        /// </summary>
+        [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
+        unsafe protected void Dispose(bool disposing)
+        {
+        }
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        /******************************* Protected method declarations **/
+        protected bool m_bInited;
+
+        /******************************* Public methods **************/
+        public bool IsInited()
+        {
+            // Only the constructor ever assigns false to this flag, so it always returns false.
+            return m_bInited;
+        }
+
+        /// <summary>
+        /// A zero handle returns false without calling the native layer. A non-zero handle is
+        /// passed through as an HWND.
+        /// </summary>
+        unsafe public bool Connect(IntPtr hMainWindow)
+        {
+            bool result = false;
+            
+            if (hMainWindow != IntPtr.Zero)
+            {
+                HWND__ * phwnd = (HWND__ *)hMainWindow.ToPointer();
+                result = Module1.ffb(Module1.ffd(), phwnd);
+            }           
+            return result;
+        }
+
+        unsafe public bool IsDataEvaluationActive()
+        {
+            bool result = false;
+
+            result = Module1.ffa(Module1.ffd());
+            
+            return result;
+        }
+
+        /// <summary>
+        /// The input code travels in the pointer value itself and is truncated to 32 bits. It is
+        /// not dereferenced.
+        /// </summary>
+        unsafe public bool OnRawInput(IntPtr ptrInputCode, IntPtr ptrRawInput)
+        {
+            uint sicodetemp = (uint)ptrInputCode.ToPointer();
+            HRAWINPUT__* prawinput = (HRAWINPUT__*)ptrRawInput.ToPointer();
+            bool result = Module1.fez(Module1.ffd(), sicodetemp, prawinput);
+
+            
+            return result;
+        }
+    } //end of class SiCAPIHIDDeviceManager
+}
