@@ -398,7 +398,7 @@ namespace PritaTia.Behavior
             // This mirrors Loaded and returns the other behaviors to the element.
             if (_myGrid != null)
             {
-               foreach(Behavior b in Interaction.GetBehaviors(_myGrid))
+               foreach(System.Windows.Interactivity.Behavior b in Interaction.GetBehaviors(_myGrid))
                {
                     if (b != this)
                     {
@@ -516,6 +516,12 @@ namespace PritaTia.Behavior
             }
             else if (e.Property == EffectProperty)
             {
+                DropShadowEffect oldEffect = e.OldValue as DropShadowEffect;
+                if (oldEffect != null && !oldEffect.IsFrozen)
+                    oldEffect.Changed -= Effect_Changed;
+                DropShadowEffect newEffect = e.NewValue as DropShadowEffect;
+                if (newEffect != null && !newEffect.IsFrozen)
+                    newEffect.Changed += Effect_Changed;
                 UpdateEffect();
             }
             else if (e.Property == ColorProperty)
@@ -577,7 +583,7 @@ namespace PritaTia.Behavior
             RefreshImage();
             // Other behaviors are moved from the element to the wrapper; OnDetaching moves them
             // back.
-            foreach (Behavior b in Interaction.GetBehaviors(AssociatedObject))
+            foreach (System.Windows.Interactivity.Behavior b in Interaction.GetBehaviors(AssociatedObject))
             {
                 if (b != this)
                 {
