@@ -122,9 +122,13 @@ namespace VelleVan
 			}
 			else
 			{
-				// Without a handler the exception text is marshalled to unmanaged memory and freed
-				// at once, so the error is effectively dropped.
+				// Without a handler the exception text is marshalled to unmanaged memory and passed
+				// to the RT-library's debug output before it is freed.
 				IntPtr pMessage = Marshal.StringToHGlobalUni(ex.ToString());
+				unsafe
+				{
+					Module1.OutputDebugStringW((ushort*)pMessage.ToPointer());
+				}
 				Marshal.FreeHGlobal(pMessage);
 			}
 		}

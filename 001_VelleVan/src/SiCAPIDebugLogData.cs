@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using NLog;
 
 namespace VelleVan
 {
@@ -123,8 +124,10 @@ namespace VelleVan
         {
           while (queue.Count > 0)
           {
-            // Each entry is dequeued and dropped, so draining only empties the queue.
+            // Each entry goes to NLog and to the trace output.
             SiCAPIDebugLogData logData = queue.Dequeue();
+            WriteLogEntry(logData);
+            WriteOutputEntry(logData);
           }
         }
         finally
@@ -138,12 +141,13 @@ namespace VelleVan
 
     private static void WriteLogEntry(SiCAPIDebugLogData logData)
     {
-      
+      // SiELogLevel lists NLog's levels in the same order, so the ordinal maps one to one.
+      LogManager.GetLogger(typeof(SiCAPIDebugLogger).FullName).Log(LogLevel.FromOrdinal((int)logData.Level), ConstructLogMessage(logData));
     }
 
     private static void WriteOutputEntry(SiCAPIDebugLogData logData)
     {
-       
+      System.Diagnostics.Trace.WriteLine(ConstructLogMessage(logData));
     }
 
     private static string ConstructLogMessage(SiCAPIDebugLogData logData)
@@ -174,6 +178,11 @@ namespace VelleVan
     /// <param name="logData">LOgData</param>
     public static void Enqueue(SiCAPIDebugLogData logData)
     { 
+      if ((bool)IsLoggingEnabledW)
+      {
+        queue.Enqueue(logData);
+        OnEnqueue();
+      }
     }
   }
 }

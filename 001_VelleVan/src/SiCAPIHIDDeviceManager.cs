@@ -47,7 +47,7 @@ namespace VelleVan
         /******************************* Public methods **************/
         public bool IsInited()
         {
-            // Only the constructor ever assigns false to this flag, so it always returns false.
+            // True once Connect has connected the native layer to a window.
             return m_bInited;
         }
 
@@ -63,6 +63,7 @@ namespace VelleVan
             {
                 HWND__ * phwnd = (HWND__ *)hMainWindow.ToPointer();
                 result = Module1.ffb(Module1.ffd(), phwnd);
+                m_bInited = result;
             }           
             return result;
         }

@@ -5,6 +5,7 @@ using System.Runtime.ExceptionServices;
 using System.ComponentModel.Design.Serialization;
 using System.Collections.Generic;
 using VelleVan.Consts;
+using msclr.interop;
 
 namespace VelleVan
 {
@@ -45,6 +46,32 @@ namespace VelleVan
       // the RT-library.
       return new Proxy(this.proxy);
     }
+		/// <summary>
+		/// Register the proxy in the RT-library
+		/// </summary>
+		/// <returns>True if registered</returns>
+    [return: MarshalAs(UnmanagedType.U1)]
+    protected override bool RegisterProxyCallback()
+    {
+      return SiCRTUserInterfaceManager.RegisterShowUserNotificationCallback(_ipProxy);
+    }
+		/// <summary>
+		/// Unregister the proxy in the RT-library
+		/// </summary>
+    protected override void UnregisterProxyCallback()
+    {
+      SiCRTUserInterfaceManager.UnregisterShowUserNotificationCallback(_ipProxy);
+    }
+		/// <summary>
+		/// Call the registered delegate and write its result back for the RT-library
+		/// </summary>
+		/// <param name="rData">Notification data</param>
+    private unsafe void proxy(SiSUserNotificationData* rData)
+    {
+      Consts.SiSUserNotificationData data = marshal_context.marshal_as(rData);
+      ((Delegate)_delegate)(data);
+      rData->m_eResult = (int)data.m_eResult;
+    }
   }
 	/// <summary>
 	/// Callback wrapper for system information manager callback
@@ -78,6 +105,32 @@ namespace VelleVan
       // As with the notification callback, the base class keeps this proxy alive for as long as it
       // is registered.
       return new Proxy(this.proxy);
+    }
+		/// <summary>
+		/// Register the proxy in the RT-library
+		/// </summary>
+		/// <returns>True if registered</returns>
+    [return: MarshalAs(UnmanagedType.U1)]
+    protected override bool RegisterProxyCallback()
+    {
+      return SiCRTUserInterfaceManager.RegisterGetSystemInformationManagerValueCallback(_ipProxy);
+    }
+		/// <summary>
+		/// Unregister the proxy in the RT-library
+		/// </summary>
+    protected override void UnregisterProxyCallback()
+    {
+      SiCRTUserInterfaceManager.UnregisterGetSystemInformationManagerValueCallback(_ipProxy);
+    }
+		/// <summary>
+		/// Call the registered delegate and write its value back; the RT-library frees the value
+		/// </summary>
+		/// <param name="rData">Manager data</param>
+    private unsafe void proxy(SiSSystemInformationManagerData* rData)
+    {
+      Consts.SiSSystemInformationManagerData data = marshal_context.marshal_as(rData);
+      ((Delegate)_delegate)(data);
+      rData->m_sValue = marshal_context.alloc_string(data.m_sValue);
     }
   }
 	/// <summary>
@@ -299,6 +352,14 @@ namespace VelleVan
 
       if (theDelegate.GetType() == typeof(SiCAPIGetSystemInformationManagerValueCallback.Delegate))
         m_getSystemInformationManagerValueCallback.Unregister();
+    }
+		/// <summary>
+		/// Unregister the delegates of both internal used callbacks
+		/// </summary>
+    public void UnregisterDelegates()
+    {
+      m_showUserNotificationCallback.Unregister();
+      m_getSystemInformationManagerValueCallback.Unregister();
     }
 
     #region static

@@ -1,8 +1,4 @@
-using MultiClickDecision = VelleVan.Consts.MultiClickDecision;
-using SiSPromotionInfo = VelleVan.Consts.SiSPromotionInfo;
-using SiSED3DCursor = VelleVan.Consts.SiSED3DCursor;
 using VelleVan.Consts;
-using VelleVan.Lookup;
 using System;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;

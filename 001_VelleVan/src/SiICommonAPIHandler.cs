@@ -59,10 +59,10 @@ namespace VelleVan
 		/// <returns>Assembly string</returns>
     protected virtual string GetAssemblyVersion()
     {
-      // FileVersion can be null when the file has no version resource, and then Length throws
-      // instead of falling back.
+      // FileVersion is null or empty when the file has no version resource; then the assembly
+      // version is used.
       FileVersionInfo fileVersionInfo = FileVersionInfo.GetVersionInfo(System.Reflection.Assembly.GetExecutingAssembly().Location);
-      if (fileVersionInfo.FileVersion.Length > 0)
+      if (!string.IsNullOrEmpty(fileVersionInfo.FileVersion))
         return fileVersionInfo.FileVersion;
       else
         return System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();

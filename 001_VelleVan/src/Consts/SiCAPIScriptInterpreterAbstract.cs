@@ -1,5 +1,7 @@
 using System;
+using System.Runtime.InteropServices;
 using VelleVan.Consts;
+using msclr.interop;
 
 namespace VelleVan.Consts
 {
@@ -53,12 +55,64 @@ namespace VelleVan
     public partial class SiCAPIMessageGUICADSetValueLevel3 : SiCAPIMessageHandler<Consts.SiSCADSetValueMsgData>
     {
         /// <summary>
+        /// Accepts only the exact type SiSCADSetValueMsgData.
+        /// </summary>
+        public override void Post(object obj)
+        {
+            if (obj.GetType() == typeof(Consts.SiSCADSetValueMsgData))
+                Post((Consts.SiSCADSetValueMsgData)obj);
+            else
+                throw new ArgumentException();
+        }
+
+        /// <summary>
+        /// Marshals the value and posts it to the RT-library.
+        /// </summary>
+        public unsafe void Post(Consts.SiSCADSetValueMsgData data)
+        {
+            using (marshal_context context = new marshal_context())
+            {
+                SiCRTMessageGUICADSetValueLevel3.Post((int)data.eDataObject, context.marshal_as(data.ValueData));
+            }
+        }
+
+        /// <summary>
         /// Wraps the proxy method in a MsgProxy delegate so it can be given to the native message
         /// layer.
         /// </summary>
         protected unsafe override Delegate CreateProxy()
         {
             return new MsgProxy(proxy);
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        protected override bool RegisterProxyCallback()
+        {
+            return SiCRTMessageGUICADSetValueLevel3.RegisterCallback(_ipProxy);
+        }
+
+        protected override void UnregisterProxyCallback()
+        {
+            SiCRTMessageGUICADSetValueLevel3.UnregisterCallback(_ipProxy);
+        }
+
+        /// <summary>
+        /// Marshals the message back and raises MessageArrived; a subscriber's exception goes to
+        /// OnError.
+        /// </summary>
+        private unsafe void proxy(SiCRTMessageGUICADSetValueLevel3* rMessage)
+        {
+            try
+            {
+                Consts.SiSCADSetValueMsgData data = new Consts.SiSCADSetValueMsgData();
+                data.eDataObject = (ECADValueDataObject)rMessage->m_eDataObject;
+                data.ValueData = marshal_context.marshal_as(rMessage->m_pValueData);
+                raise_MessageArrived(data);
+            }
+            catch (Exception ex)
+            {
+                OnError(this, ex);
+            }
         }
 
         public unsafe delegate void MsgProxy(SiCRTMessageGUICADSetValueLevel3* rMessage);

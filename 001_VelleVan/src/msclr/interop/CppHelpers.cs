@@ -1,8 +1,17 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using Consts = VelleVan.Consts;
 
 namespace msclr.interop
 {
+    /// <summary>
+    /// Base of the nodes a marshal_context cleans up.
+    /// </summary>
+    internal abstract class context_node_base
+    {
+    }
+
     /// <summary>
     /// Owns a list of objects to clean up, and disposes each one that implements IDisposable when
     /// the context itself is disposed.
@@ -55,6 +64,250 @@ namespace msclr.interop
         /// Anything added here is owned by this context and disposed with it.
         /// </summary>
         internal readonly LinkedList<object> _clean_up_list = new LinkedList<object>();
+
+        // Managed to native: each object gets a node that owns the native copy until this context
+        // is disposed. Null maps to null.
+        public unsafe ushort* marshal_as(string _from_object)
+        {
+            ushort* p = null;
+            if (_from_object != null)
+                _clean_up_list.AddLast(new UnicodeStringHolder(&p, _from_object));
+            return p;
+        }
+
+        public unsafe SiSCaseInfo* marshal_as(Consts.SiSCaseInfo _from_object)
+        {
+            SiSCaseInfo* p = null;
+            if (_from_object != null)
+                _clean_up_list.AddLast(new CaseInfoHandle(&p, _from_object));
+            return p;
+        }
+
+        public unsafe SiSCaseRestorationInfo* marshal_as(Consts.SiSCaseRestorationInfo _from_object)
+        {
+            SiSCaseRestorationInfo* p = null;
+            if (_from_object != null)
+                _clean_up_list.AddLast(new CaseRestorationHandle(&p, _from_object));
+            return p;
+        }
+
+        public unsafe SiSRestorationElement* marshal_as(Consts.SiSRestorationElement _from_object)
+        {
+            SiSRestorationElement* p = null;
+            if (_from_object != null)
+                _clean_up_list.AddLast(new RestorationElementHandle(&p, _from_object));
+            return p;
+        }
+
+        public unsafe SiSStackOrderInfo* marshal_as(Consts.SiSStackOrderInfo _from_object)
+        {
+            SiSStackOrderInfo* p = null;
+            if (_from_object != null)
+                _clean_up_list.AddLast(new StackOrderInfoHandle(&p, _from_object));
+            return p;
+        }
+
+        public unsafe SiSMessageGUIShortcutActionData* marshal_as(Consts.SiSMessageGUIShortcutActionData _from_object)
+        {
+            SiSMessageGUIShortcutActionData* p = null;
+            if (_from_object != null)
+                _clean_up_list.AddLast(new ShortcutActionDataHandle(&p, _from_object));
+            return p;
+        }
+
+        public unsafe SiSCADValueData* marshal_as(Consts.SiSCADValueData _from_object)
+        {
+            SiSCADValueData* p = null;
+            if (_from_object != null)
+                _clean_up_list.AddLast(new CadValueDataHandle(&p, _from_object));
+            return p;
+        }
+
+        // Native to managed: a new managed object built from the record. Null maps to null.
+        public static unsafe string marshal_as(ushort* _from_object)
+        {
+            return _from_object == null ? null : new string((char*)_from_object);
+        }
+
+        public static unsafe Consts.SiSCaseInfo marshal_as(SiSCaseInfo* _from_object)
+        {
+            if (_from_object == null)
+                return null;
+            Consts.SiSCaseInfo to = new Consts.SiSCaseInfo();
+            to.m_sCasename = marshal_as(_from_object->m_sCasename);
+            to.m_sCaseID = marshal_as(_from_object->m_sCaseID);
+            to.m_sGUID_UpperJaw = marshal_as(_from_object->m_sGUID_UpperJaw);
+            to.m_sGUID_LowerJaw = marshal_as(_from_object->m_sGUID_LowerJaw);
+            to.m_sTime = marshal_as(_from_object->m_sTime);
+            to.m_bPayed = _from_object->m_bPayed;
+            to.m_eTab = (Consts.SiETabName)_from_object->m_eTab;
+            to.m_eProductType = (Consts.SiEProductType)_from_object->m_eProductType;
+            to.m_ProductVersion = marshal_as(_from_object->m_ProductVersion);
+            to.m_AcquireDevice = _from_object->m_AcquireDevice;
+            to.m_eLoadPermission = (Consts.SiECaseLoadPermission)_from_object->m_eLoadPermission;
+            to.m_aRestorationList = to_list((void**)_from_object->m_aRestorationList, _from_object->m_aRestorationListCount,
+                p => marshal_as((SiSCaseRestorationInfo*)p.ToPointer()));
+            return to;
+        }
+
+        public static unsafe Consts.SiSCaseRestorationInfo marshal_as(SiSCaseRestorationInfo* _from_object)
+        {
+            if (_from_object == null)
+                return null;
+            Consts.SiSCaseRestorationInfo to = new Consts.SiSCaseRestorationInfo();
+            to.m_sBlockCompanyName = marshal_as(_from_object->m_sBlockCompanyName);
+            to.m_sBlockColorName = marshal_as(_from_object->m_sBlockColorName);
+            to.m_sMaterialName = marshal_as(_from_object->m_sMaterialName);
+            to.m_sDeviceName = marshal_as(_from_object->m_sDeviceName);
+            to.m_aRestorationElementList = to_list((void**)_from_object->m_aRestorationElementList, _from_object->m_aRestorationElementListCount,
+                p => marshal_as((SiSRestorationElement*)p.ToPointer()));
+            return to;
+        }
+
+        public static unsafe Consts.SiSRestorationElement marshal_as(SiSRestorationElement* _from_object)
+        {
+            if (_from_object == null)
+                return null;
+            Consts.SiSRestorationElement to = new Consts.SiSRestorationElement();
+            to.m_sId = marshal_as(_from_object->m_sId);
+            to.m_eType = (Consts.EInterfaceRestorationType)_from_object->m_eType;
+            to.m_eDesignMode = (Consts.EInterfaceRestorationDesignMode)_from_object->m_eDesignMode;
+            to.m_eJaw = (Consts.EInterfaceJaw)_from_object->m_eJaw;
+            to.m_uiToothNumber = _from_object->m_uiToothNumber;
+            to.m_iTiBaseCompanyID = _from_object->m_iTiBaseCompanyID;
+            to.m_iTiBaseID = _from_object->m_iTiBaseID;
+            to.m_iTiScanID = _from_object->m_iTiScanID;
+            to.m_sNeigborPositive = marshal_as(_from_object->m_sNeigborPositive);
+            to.m_sNeigborNegative = marshal_as(_from_object->m_sNeigborNegative);
+            to.m_eScanbodyType = (Consts.EScanbodyType)_from_object->m_eScanbodyType;
+            return to;
+        }
+
+        public static unsafe Consts.SiSStackOrderInfo marshal_as(SiSStackOrderInfo* _from_object)
+        {
+            if (_from_object == null)
+                return null;
+            Consts.SiSStackOrderInfo to = new Consts.SiSStackOrderInfo();
+            to.m_sStackOrderID = marshal_as(_from_object->m_sStackOrderID);
+            to.m_sDescription = marshal_as(_from_object->m_sDescription);
+            to.m_sDate = marshal_as(_from_object->m_sDate);
+            to.m_eStatus = (Consts.SiEStackStatus)_from_object->m_eStatus;
+            to.m_sMaterialCompany = marshal_as(_from_object->m_sMaterialCompany);
+            to.m_iMaterialCompanyID = _from_object->m_iMaterialCompanyID;
+            to.m_sMaterialName = marshal_as(_from_object->m_sMaterialName);
+            to.m_iMaterialID = _from_object->m_iMaterialID;
+            to.m_sMaterialType = marshal_as(_from_object->m_sMaterialType);
+            to.m_iMaterialTypeID = _from_object->m_iMaterialTypeID;
+            to.m_sBlockName = marshal_as(_from_object->m_sBlockName);
+            to.m_iBlockID = _from_object->m_iBlockID;
+            to.m_sTechnican = marshal_as(_from_object->m_sTechnican);
+            to.m_sDeviceName = marshal_as(_from_object->m_sDeviceName);
+            to.m_sGUIDStackThumbnail = marshal_as(_from_object->m_sGUIDStackThumbnail);
+            to.m_dRequiredBlockLength = _from_object->m_dRequiredBlockLength;
+            to.m_dResidualBlockLength = _from_object->m_dResidualBlockLength;
+            to.m_bShowBlockLength = _from_object->m_bShowBlockLength;
+            to.m_sBlockLengthUnit = marshal_as(_from_object->m_sBlockLengthUnit);
+            to.m_isOnStackEditCard = to_nullable(_from_object->m_isOnStackEditCard);
+            to.m_sCAMFiles = to_list((void**)_from_object->m_sCAMFiles, _from_object->m_sCAMFilesCount, p => marshal_as((ushort*)p.ToPointer()));
+            to.m_bUserInputValid = _from_object->m_bUserInputValid;
+            to.m_eDisplayType = (Consts.SiEStackDisplayType)_from_object->m_eDisplayType;
+            return to;
+        }
+
+        public static unsafe Consts.SiSMessageGUIShortcutActionData marshal_as(SiSMessageGUIShortcutActionData* _from_object)
+        {
+            if (_from_object == null)
+                return null;
+            Consts.SiSMessageGUIShortcutActionData to = new Consts.SiSMessageGUIShortcutActionData();
+            to.m_eAction = (Consts.EWorkflowMessageMapLevel1)_from_object->m_eAction;
+            return to;
+        }
+
+        public static unsafe Consts.SiSCADValueData marshal_as(SiSCADValueData* _from_object)
+        {
+            if (_from_object == null)
+                return null;
+            Consts.SiSCADValueData to = new Consts.SiSCADValueData();
+            to.uiDataTypes = _from_object->uiDataTypes;
+            to.iVal = _from_object->iVal;
+            to.sVal = marshal_as(_from_object->sVal);
+            to.bVal = _from_object->bVal;
+            to.tsVal = to_nullable(_from_object->tsVal);
+            to.dVal = _from_object->dVal;
+            return to;
+        }
+
+        public static unsafe Consts.SiSUserNotificationData marshal_as(SiSUserNotificationData* _from_object)
+        {
+            if (_from_object == null)
+                return null;
+            Consts.SiSUserNotificationData to = new Consts.SiSUserNotificationData();
+            to.m_eType = (Consts.EUserNotificationType)_from_object->m_eType;
+            to.m_eAction = (Consts.EUserNotificationAction)_from_object->m_eAction;
+            to.m_eFlags = (Consts.EUserNotificationFlags)_from_object->m_eFlags;
+            to.m_eTargetArea = (Consts.EUserNotificationTargetArea)_from_object->m_eTargetArea;
+            to.m_eSubsystem = (Consts.EUserNotificationSubsystem)_from_object->m_eSubsystem;
+            to.m_eSoundType = (Consts.ESoundType)_from_object->m_eSoundType;
+            to.m_sText = marshal_as(_from_object->m_sText);
+            to.m_eResult = (Consts.EUserNotificationResult)_from_object->m_eResult;
+            return to;
+        }
+
+        public static unsafe Consts.SiSSystemInformationManagerData marshal_as(SiSSystemInformationManagerData* _from_object)
+        {
+            if (_from_object == null)
+                return null;
+            Consts.SiSSystemInformationManagerData to = new Consts.SiSSystemInformationManagerData();
+            to.m_sKey = marshal_as(_from_object->m_sKey);
+            to.m_sValue = marshal_as(_from_object->m_sValue);
+            return to;
+        }
+
+        /// <summary>
+        /// A string block owned by the record it is written into
+        /// </summary>
+        internal static unsafe ushort* alloc_string(string s)
+        {
+            return (ushort*)Marshal.StringToHGlobalUni(s).ToPointer();
+        }
+
+        /// <summary>
+        /// bool? as sbyte: -1 for null
+        /// </summary>
+        internal static sbyte from_nullable(bool? b)
+        {
+            return b.HasValue ? (sbyte)(b.Value ? 1 : 0) : (sbyte)-1;
+        }
+
+        internal static bool? to_nullable(sbyte b)
+        {
+            return b < 0 ? (bool?)null : b != 0;
+        }
+
+        /// <summary>
+        /// A pointer array owned by the record, filled with elements built in this context; a null
+        /// list gives a null array and count -1.
+        /// </summary>
+        internal unsafe void** from_list<T>(List<T> list, Func<T, IntPtr> element, out int count)
+        {
+            count = list == null ? -1 : list.Count;
+            if (list == null)
+                return null;
+            void** array = (void**)Marshal.AllocHGlobal(Math.Max(count, 1) * sizeof(void*)).ToPointer();
+            for (int i = 0; i < count; ++i)
+                array[i] = element(list[i]).ToPointer();
+            return array;
+        }
+
+        internal static unsafe List<T> to_list<T>(void** array, int count, Func<IntPtr, T> element)
+        {
+            if (count < 0)
+                return null;
+            List<T> list = new List<T>(count);
+            for (int i = 0; i < count; ++i)
+                list.Add(element((IntPtr)array[i]));
+            return list;
+        }
 
         /// <summary>
         /// Each ContextSlot class is an empty nested type with only a default constructor. They
@@ -986,6 +1239,26 @@ namespace msclr.interop
     internal class RestorationElementHandle
     : context_node_base, IDisposable
     {
+        public unsafe RestorationElementHandle(SiSRestorationElement** _to_object, Consts.SiSRestorationElement _from_object)
+        {
+            this.context = new marshal_context();
+            SiSRestorationElement* ptr = (SiSRestorationElement*)Marshal.AllocHGlobal(sizeof(SiSRestorationElement)).ToPointer();
+            *ptr = default(SiSRestorationElement);
+            ptr->m_sId = marshal_context.alloc_string(_from_object.m_sId);
+            ptr->m_eType = (int)_from_object.m_eType;
+            ptr->m_eDesignMode = (int)_from_object.m_eDesignMode;
+            ptr->m_eJaw = (int)_from_object.m_eJaw;
+            ptr->m_uiToothNumber = _from_object.m_uiToothNumber;
+            ptr->m_iTiBaseCompanyID = _from_object.m_iTiBaseCompanyID;
+            ptr->m_iTiBaseID = _from_object.m_iTiBaseID;
+            ptr->m_iTiScanID = _from_object.m_iTiScanID;
+            ptr->m_sNeigborPositive = marshal_context.alloc_string(_from_object.m_sNeigborPositive);
+            ptr->m_sNeigborNegative = marshal_context.alloc_string(_from_object.m_sNeigborNegative);
+            ptr->m_eScanbodyType = (int)_from_object.m_eScanbodyType;
+            this.toPtr = ptr;
+            *_to_object = ptr;
+        }
+
         unsafe private void finally_do_delete()
         {
             // Nulling toPtr after release makes a second call a no-op for the pointer.
@@ -1029,6 +1302,16 @@ namespace msclr.interop
     internal partial class NativeBufferHandle
     : context_node_base, IDisposable
     {
+        unsafe private void finally_do_delete()
+        {
+            // The block is opaque and owns nothing, so only the block itself is freed.
+            if (this.toPtr != null)
+            {
+                Module1.delete((void*)this.toPtr);
+                this.toPtr = null;
+            }
+        }
+
         /// <summary>
         /// The same ownership rule applies: the native block first, then the context, with the
         /// context released even on failure.
@@ -1063,6 +1346,22 @@ namespace msclr.interop
     internal class CaseRestorationHandle
     : context_node_base, IDisposable
     {
+        public unsafe CaseRestorationHandle(SiSCaseRestorationInfo** _to_object, Consts.SiSCaseRestorationInfo _from_object)
+        {
+            this.context = new marshal_context();
+            SiSCaseRestorationInfo* ptr = (SiSCaseRestorationInfo*)Marshal.AllocHGlobal(sizeof(SiSCaseRestorationInfo)).ToPointer();
+            *ptr = default(SiSCaseRestorationInfo);
+            this.toPtr = ptr;
+            ptr->m_sBlockCompanyName = marshal_context.alloc_string(_from_object.m_sBlockCompanyName);
+            ptr->m_sBlockColorName = marshal_context.alloc_string(_from_object.m_sBlockColorName);
+            ptr->m_sMaterialName = marshal_context.alloc_string(_from_object.m_sMaterialName);
+            ptr->m_sDeviceName = marshal_context.alloc_string(_from_object.m_sDeviceName);
+            marshal_context ctx = this.context;
+            ptr->m_aRestorationElementList = (SiSRestorationElement**)ctx.from_list(_from_object.m_aRestorationElementList,
+                e => (IntPtr)ctx.marshal_as(e), out ptr->m_aRestorationElementListCount);
+            *_to_object = ptr;
+        }
+
         unsafe private void finally_do_delete()
         {
             SiSCaseRestorationInfo* ptr = this.toPtr;
@@ -1109,6 +1408,16 @@ namespace msclr.interop
     internal partial class NativeRecordHandle
     : context_node_base, IDisposable
     {
+        unsafe private void finally_do_delete()
+        {
+            // The record is opaque and owns nothing, so only the record itself is freed.
+            if (this.toPtr != null)
+            {
+                Module1.delete((void*)this.toPtr);
+                this.toPtr = null;
+            }
+        }
+
         /// <summary>
         /// Native release first, then the context, guarded by try/finally.
         /// </summary>
@@ -1143,6 +1452,29 @@ namespace msclr.interop
     internal class CaseInfoHandle
     : context_node_base, IDisposable
     {
+        public unsafe CaseInfoHandle(SiSCaseInfo** _to_object, Consts.SiSCaseInfo _from_object)
+        {
+            this.context = new marshal_context();
+            SiSCaseInfo* ptr = (SiSCaseInfo*)Marshal.AllocHGlobal(sizeof(SiSCaseInfo)).ToPointer();
+            *ptr = default(SiSCaseInfo);
+            this.toPtr = ptr;
+            ptr->m_sCasename = marshal_context.alloc_string(_from_object.m_sCasename);
+            ptr->m_sCaseID = marshal_context.alloc_string(_from_object.m_sCaseID);
+            ptr->m_sGUID_UpperJaw = marshal_context.alloc_string(_from_object.m_sGUID_UpperJaw);
+            ptr->m_sGUID_LowerJaw = marshal_context.alloc_string(_from_object.m_sGUID_LowerJaw);
+            ptr->m_sTime = marshal_context.alloc_string(_from_object.m_sTime);
+            ptr->m_bPayed = _from_object.m_bPayed;
+            ptr->m_eTab = (int)_from_object.m_eTab;
+            ptr->m_eProductType = (int)_from_object.m_eProductType;
+            ptr->m_ProductVersion = marshal_context.alloc_string(_from_object.m_ProductVersion);
+            ptr->m_AcquireDevice = _from_object.m_AcquireDevice;
+            ptr->m_eLoadPermission = (int)_from_object.m_eLoadPermission;
+            marshal_context ctx = this.context;
+            ptr->m_aRestorationList = (SiSCaseRestorationInfo**)ctx.from_list(_from_object.m_aRestorationList,
+                r => (IntPtr)ctx.marshal_as(r), out ptr->m_aRestorationListCount);
+            *_to_object = ptr;
+        }
+
         unsafe private void finally_do_delete()
         {
             SiSCaseInfo* ptr = this.toPtr;

@@ -6,6 +6,33 @@ namespace msclr.interop
     internal partial class CadValueDataHandle
     : context_node_base, IDisposable
     {
+        public unsafe CadValueDataHandle(SiSCADValueData** _to_object, VelleVan.Consts.SiSCADValueData _from_object)
+        {
+            this.context = new marshal_context();
+            SiSCADValueData* ptr = (SiSCADValueData*)System.Runtime.InteropServices.Marshal.AllocHGlobal(sizeof(SiSCADValueData)).ToPointer();
+            *ptr = default(SiSCADValueData);
+            ptr->uiDataTypes = _from_object.uiDataTypes;
+            ptr->iVal = _from_object.iVal;
+            ptr->sVal = marshal_context.alloc_string(_from_object.sVal);
+            ptr->bVal = _from_object.bVal;
+            ptr->tsVal = marshal_context.from_nullable(_from_object.tsVal);
+            ptr->dVal = _from_object.dVal;
+            this.toPtr = ptr;
+            *_to_object = ptr;
+        }
+
+        unsafe private void finally_do_delete()
+        {
+            // The value owns its string block, which goes before the value itself.
+            SiSCADValueData* ptr = this.toPtr;
+            if (ptr != null)
+            {
+                Module1.feq(ptr->sVal);
+                Module1.delete((void*)ptr);
+                this.toPtr = null;
+            }
+        }
+
         /// <summary>
         /// Releases the native CAD value first. The marshal context is disposed in finally, so it
         /// is freed even if the release throws.
@@ -44,7 +71,15 @@ namespace msclr.interop
 [System.Runtime.CompilerServices.NativeCppClass]
 internal struct SiSCADValueData
 {
-    private long data;
+    public uint uiDataTypes;
+    public int iVal;
+    unsafe public ushort* sVal;
+    public bool bVal;
+    /// <summary>
+    /// The three-state value: -1 for null
+    /// </summary>
+    public sbyte tsVal;
+    public double dVal;
 
     /// <summary>
     /// Copying goes through a native routine, so any members the native type owns are copied as

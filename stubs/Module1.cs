@@ -1,0 +1,144 @@
+// Stand-in for the native functions of the mixed-mode assembly's native half (Module1): freeing
+// and copying native records, the HID device layer and the debug output. All blocks come from
+// Marshal.AllocHGlobal / StringToHGlobalUni and go back with FreeHGlobal.
+using System;
+using System.Diagnostics;
+using System.Runtime.InteropServices;
+
+internal static unsafe class Module1
+{
+    /// <summary>Frees a record block</summary>
+    public static void delete(void* p)
+    {
+        Marshal.FreeHGlobal((IntPtr)p);
+    }
+
+    /// <summary>Frees a string or pointer array block</summary>
+    public static void feq(void* p)
+    {
+        Marshal.FreeHGlobal((IntPtr)p);
+    }
+
+    /// <summary>Destroys what a case record owns</summary>
+    public static void czp(SiSCaseInfo* p)
+    {
+        feq(p->m_sCasename);
+        feq(p->m_sCaseID);
+        feq(p->m_sGUID_UpperJaw);
+        feq(p->m_sGUID_LowerJaw);
+        feq(p->m_sTime);
+        feq(p->m_ProductVersion);
+        feq(p->m_aRestorationList);
+        *p = default(SiSCaseInfo);
+    }
+
+    /// <summary>Destroys what a case restoration record owns</summary>
+    public static void czy(SiSCaseRestorationInfo* p)
+    {
+        feq(p->m_sBlockCompanyName);
+        feq(p->m_sBlockColorName);
+        feq(p->m_sMaterialName);
+        feq(p->m_sDeviceName);
+        feq(p->m_aRestorationElementList);
+        *p = default(SiSCaseRestorationInfo);
+    }
+
+    /// <summary>Destroys what a restoration element owns; flag 1 frees the element too</summary>
+    public static void czv(SiSRestorationElement* p, uint flags)
+    {
+        feq(p->m_sId);
+        feq(p->m_sNeigborPositive);
+        feq(p->m_sNeigborNegative);
+        *p = default(SiSRestorationElement);
+        if ((flags & 1u) != 0)
+            delete(p);
+    }
+
+    /// <summary>Destroys what a stack order record owns</summary>
+    public static void dby(SiSStackOrderInfo* p)
+    {
+        feq(p->m_sStackOrderID);
+        feq(p->m_sDescription);
+        feq(p->m_sDate);
+        feq(p->m_sMaterialCompany);
+        feq(p->m_sMaterialName);
+        feq(p->m_sMaterialType);
+        feq(p->m_sBlockName);
+        feq(p->m_sTechnican);
+        feq(p->m_sDeviceName);
+        feq(p->m_sGUIDStackThumbnail);
+        feq(p->m_sBlockLengthUnit);
+        feq(p->m_sCAMFiles);
+        *p = default(SiSStackOrderInfo);
+    }
+
+    /// <summary>Copies a CAD value; its string is duplicated</summary>
+    public static void dbv(SiSCADValueData* target, SiSCADValueData* source)
+    {
+        *target = *source;
+        target->sVal = Duplicate(source->sVal);
+    }
+
+    /// <summary>Copies an ATL.ab, whose 8 bytes hold a UTF-16 block</summary>
+    public static void fep(ATL.ab* target, ATL.ab* source)
+    {
+        *(ushort**)target = Duplicate(*(ushort**)source);
+    }
+
+    /// <summary>Destroys an ATL.ab</summary>
+    public static void fes(ATL.ab* target)
+    {
+        feq(*(ushort**)target);
+        *(ushort**)target = null;
+    }
+
+    /// <summary>The HID device manager</summary>
+    public static SiCRTHIDDeviceManager ffd()
+    {
+        return SiCRTHIDDeviceManager.Instance;
+    }
+
+    /// <summary>Connects the HID device manager to a window</summary>
+    public static bool ffb(SiCRTHIDDeviceManager mgr, HWND__* hwnd)
+    {
+        if (hwnd == null)
+            return false;
+        mgr.Window = (IntPtr)hwnd;
+        return true;
+    }
+
+    /// <summary>Whether the HID device manager evaluates data</summary>
+    public static bool ffa(SiCRTHIDDeviceManager mgr)
+    {
+        return mgr.Window != IntPtr.Zero;
+    }
+
+    /// <summary>Hands one raw input to the HID device manager; true when it is taken</summary>
+    public static bool fez(SiCRTHIDDeviceManager mgr, uint code, HRAWINPUT__* rawInput)
+    {
+        const uint RIM_INPUT = 0, RIM_INPUTSINK = 1;
+        return ffa(mgr) && rawInput != null && (code == RIM_INPUT || code == RIM_INPUTSINK);
+    }
+
+    /// <summary>Writes a text to the debug output</summary>
+    public static void OutputDebugStringW(ushort* text)
+    {
+        if (text != null)
+            Trace.Write(new string((char*)text));
+    }
+
+    private static ushort* Duplicate(ushort* s)
+    {
+        return s == null ? null : (ushort*)Marshal.StringToHGlobalUni(new string((char*)s));
+    }
+}
+
+/// <summary>
+/// Stand-in for the native HID device manager: connected to the last non-zero window.
+/// </summary>
+internal sealed class SiCRTHIDDeviceManager
+{
+    public static readonly SiCRTHIDDeviceManager Instance = new SiCRTHIDDeviceManager();
+
+    public IntPtr Window;
+}
