@@ -63,6 +63,9 @@ namespace VelleVan
 
 		private void Dispose_Checked()
 		{
+			// Releases the native registration, the GCHandle and the registered delegate.
+			UnregisterImpl();
+			_delegate = null;
 		}
 		/// <summary>
 		/// Register a delegate
