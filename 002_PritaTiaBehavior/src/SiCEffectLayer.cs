@@ -65,7 +65,10 @@ namespace PritaTia.Behavior
                 if (es != null)
                 {
                     es.Loaded -= sCsc2D.HandleSourceFrameworkElementLoaded;
-                    sCsc2D.DetachSourceFrameworkElementEvents();
+                    // The property already holds the new element, so the handler is taken off the
+                    // old one here.
+                    es.SizeChanged -= sCsc2D.HandleSizeChanged;
+                    sCsc2D._sourceEventsAttached = false;
                 }
                 if (ns != null)
                 {
@@ -383,8 +386,8 @@ namespace PritaTia.Behavior
 
         private void HandleSiCEffectLayerLoaded(object sender, RoutedEventArgs e)
         {
-            // One-shot handler. IsVisibleChanged and Unloaded are subscribed only after the first
-            // load.
+            // Runs once per load: Unloaded subscribes it again. IsVisibleChanged and Unloaded are
+            // subscribed only after a load.
             this.IsVisibleChanged += new DependencyPropertyChangedEventHandler(HandleIsVisibleChanged);
             this.Loaded           -= new RoutedEventHandler(HandleSiCEffectLayerLoaded);
             if ((EffectEnabled ?? true))
@@ -406,6 +409,7 @@ namespace PritaTia.Behavior
         private void HandleSiCEffectLayerUnloaded(object sender, RoutedEventArgs e)
         {
             Unloaded -= HandleSiCEffectLayerUnloaded;
+            Loaded   += HandleSiCEffectLayerLoaded;
             IsVisibleChanged       -= HandleIsVisibleChanged;
             DetachSourceFrameworkElementEvents();
             DetachEvents();

@@ -219,6 +219,16 @@ namespace PritaTia.Behavior
             StaticPropertyChanged += HandleStaticPropertyChanged;
 
             Unloaded += this.SiCEffectLayerBlurEffect_Unloaded;
+            Loaded += this.SiCEffectLayerBlurEffect_Loaded;
+        }
+
+        private void SiCEffectLayerBlurEffect_Loaded(object sender, RoutedEventArgs e)
+        {
+            // A reload takes back what Unloaded released; removing first keeps it subscribed once.
+            StaticPropertyChanged -= HandleStaticPropertyChanged;
+            StaticPropertyChanged += HandleStaticPropertyChanged;
+            Unloaded -= this.SiCEffectLayerBlurEffect_Unloaded;
+            Unloaded += this.SiCEffectLayerBlurEffect_Unloaded;
         }
 
         private void SiCEffectLayerBlurEffect_Unloaded(object sender, RoutedEventArgs e)
