@@ -376,16 +376,22 @@ namespace PritaTia.Behavior
         protected override void OnDetaching()
         {
             AssociatedObject.Loaded -= new RoutedEventHandler(Loaded);
+            // The element may stay in the tree, so the handlers that Loaded added go too.
+            AssociatedObject.IsVisibleChanged -= new DependencyPropertyChangedEventHandler(IsVisibleChanged);
+            AssociatedObject.SizeChanged -= new SizeChangedEventHandler(SizeChanged);
+            AssociatedObject.Unloaded -= new RoutedEventHandler(HandleUnloaded);
 
             if (_parentPanel != null)
             {
-                if (_parentPanel.Name != _canvasName)
+                // A null _myGrid marks the element as a panel that hosts the image itself.
+                if (_myGrid != null)
                 {
                     _parentPanel.Children.Remove(_myGrid);
 
                     if (_myGrid != null)
                     {
                         _myGrid.Children.Remove(_shadowedElement);
+                        _shadowedElement.Margin = _myGrid.Margin;
                         _parentPanel.Children.Add(_shadowedElement);
                         _myGrid.Children.Remove(_shadowImage);
                     }
@@ -395,10 +401,18 @@ namespace PritaTia.Behavior
                     _parentPanel.Children.Remove(_shadowImage);
                 }
             }
-            // This mirrors Loaded and returns the other behaviors to the element.
+            else if (_parentDecorator != null)
+            {
+                // The element leaves the wrapper before it can be the decorator's child again.
+                _myGrid.Children.Remove(_shadowedElement);
+                _myGrid.Children.Remove(_shadowImage);
+                _parentDecorator.Child = _shadowedElement;
+            }
+            // This mirrors Loaded and returns the other behaviors to the element. Attach does not
+            // move them in the collections, so they are still listed on the element.
             if (_myGrid != null)
             {
-               foreach(System.Windows.Interactivity.Behavior b in Interaction.GetBehaviors(_myGrid))
+               foreach(System.Windows.Interactivity.Behavior b in Interaction.GetBehaviors(AssociatedObject))
                {
                     if (b != this)
                     {
@@ -440,6 +454,7 @@ namespace PritaTia.Behavior
                             // After Stop, the image's Opacity reads its base value again. That is
                             // the target of the previous fade, not the value shown mid-animation.
                             _fadingSB.Stop();
+                            bool fading = false;
 
                             // FadeIn and Both animate rises; FadeOut and Both animate drops.
                             // FadingDuration is in seconds.
@@ -459,6 +474,7 @@ namespace PritaTia.Behavior
                                     Storyboard.SetTargetProperty(_fadingAnimation, new PropertyPath(UIElement.OpacityProperty));
                                     _fadingSB.FillBehavior = FillBehavior.Stop;
                                     _fadingSB.Begin();
+                                    fading = true;
                                 }
                             }
                             if ((CurrentFadingDirection == FadingDirection.Both || CurrentFadingDirection == FadingDirection.FadeOut) && (_shadowImage.Opacity > (double)e.NewValue))
@@ -471,7 +487,11 @@ namespace PritaTia.Behavior
                                 Storyboard.SetTargetProperty(_fadingAnimation, new PropertyPath(UIElement.OpacityProperty));
                                 _fadingSB.FillBehavior = FillBehavior.Stop;
                                 _fadingSB.Begin();
+                                fading = true;
                             }
+                            // A change the fading direction does not animate is shown at once.
+                            if (!fading)
+                                _shadowImage.Opacity = Opacity;
                         }
                         else
                         {
@@ -536,6 +556,7 @@ namespace PritaTia.Behavior
                     // Opacity instead.
                     _myDropShadowEffect.Color = Color.FromArgb((byte)255, Color.R, Color.G, Color.B);
                     InvalidateImage();
+                    RefreshImage();
                 }
             }
             else if (e.Property == BlurRadiusProperty)
@@ -545,6 +566,7 @@ namespace PritaTia.Behavior
                 BlurRadius = (BlurRadius + BlurRadius % 2);
                 _myDropShadowEffect.BlurRadius = BlurRadius;
                 InvalidateImage();
+                RefreshImage();
             }
             else if (e.Property == ShadowDepthProperty || e.Property == DirectionProperty)
             {
@@ -564,6 +586,7 @@ namespace PritaTia.Behavior
             else if (e.Property == ColorScalingFactorProperty)
             {
                 InvalidateImage();
+                RefreshImage();
             }
         }
    
@@ -576,13 +599,14 @@ namespace PritaTia.Behavior
             _shadowedElement.IsVisibleChanged += new DependencyPropertyChangedEventHandler(IsVisibleChanged);
            _shadowedElement.SizeChanged += new SizeChangedEventHandler(SizeChanged);
             _shadowedElement.Unloaded += new RoutedEventHandler(HandleUnloaded);
-            // The handler runs only once. A new delegate with the same target and method
-            // unsubscribes the existing one.
+            // The handler runs once per load; HandleUnloaded subscribes it again. A new delegate
+            // with the same target and method unsubscribes the existing one.
             AssociatedObject.Loaded -= new RoutedEventHandler(Loaded);
 
             RefreshImage();
             // Other behaviors are moved from the element to the wrapper; OnDetaching moves them
-            // back.
+            // back. A panel that hosts the image itself has no wrapper, and keeps them.
+            if (_myGrid != null)
             foreach (System.Windows.Interactivity.Behavior b in Interaction.GetBehaviors(AssociatedObject))
             {
                 if (b != this)
@@ -599,6 +623,7 @@ namespace PritaTia.Behavior
             _shadowedElement.IsVisibleChanged -= new DependencyPropertyChangedEventHandler(IsVisibleChanged);
             _shadowedElement.SizeChanged -= new SizeChangedEventHandler(SizeChanged);
             _shadowedElement.Unloaded -= new RoutedEventHandler(HandleUnloaded);
+            AssociatedObject.Loaded += new RoutedEventHandler(Loaded);
         }
 
         private void IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
