@@ -14,92 +14,92 @@ internal static unsafe class Module1
     }
 
     /// <summary>Frees a string or pointer array block</summary>
-    public static void feq(void* p)
+    public static void free(void* p)
     {
         Marshal.FreeHGlobal((IntPtr)p);
     }
 
     /// <summary>Destroys what a case record owns</summary>
-    public static void czp(SiSCaseInfo* p)
+    public static void DestroyCaseInfo(SiSCaseInfo* p)
     {
-        feq(p->m_sCasename);
-        feq(p->m_sCaseID);
-        feq(p->m_sGUID_UpperJaw);
-        feq(p->m_sGUID_LowerJaw);
-        feq(p->m_sTime);
-        feq(p->m_ProductVersion);
-        feq(p->m_aRestorationList);
+        free(p->m_sCasename);
+        free(p->m_sCaseID);
+        free(p->m_sGUID_UpperJaw);
+        free(p->m_sGUID_LowerJaw);
+        free(p->m_sTime);
+        free(p->m_ProductVersion);
+        free(p->m_aRestorationList);
         *p = default(SiSCaseInfo);
     }
 
     /// <summary>Destroys what a case restoration record owns</summary>
-    public static void czy(SiSCaseRestorationInfo* p)
+    public static void DestroyCaseRestorationInfo(SiSCaseRestorationInfo* p)
     {
-        feq(p->m_sBlockCompanyName);
-        feq(p->m_sBlockColorName);
-        feq(p->m_sMaterialName);
-        feq(p->m_sDeviceName);
-        feq(p->m_aRestorationElementList);
+        free(p->m_sBlockCompanyName);
+        free(p->m_sBlockColorName);
+        free(p->m_sMaterialName);
+        free(p->m_sDeviceName);
+        free(p->m_aRestorationElementList);
         *p = default(SiSCaseRestorationInfo);
     }
 
     /// <summary>Destroys what a restoration element owns; flag 1 frees the element too</summary>
-    public static void czv(SiSRestorationElement* p, uint flags)
+    public static void DestroyRestorationElement(SiSRestorationElement* p, uint flags)
     {
-        feq(p->m_sId);
-        feq(p->m_sNeigborPositive);
-        feq(p->m_sNeigborNegative);
+        free(p->m_sId);
+        free(p->m_sNeigborPositive);
+        free(p->m_sNeigborNegative);
         *p = default(SiSRestorationElement);
         if ((flags & 1u) != 0)
             delete(p);
     }
 
     /// <summary>Destroys what a stack order record owns</summary>
-    public static void dby(SiSStackOrderInfo* p)
+    public static void DestroyStackOrderInfo(SiSStackOrderInfo* p)
     {
-        feq(p->m_sStackOrderID);
-        feq(p->m_sDescription);
-        feq(p->m_sDate);
-        feq(p->m_sMaterialCompany);
-        feq(p->m_sMaterialName);
-        feq(p->m_sMaterialType);
-        feq(p->m_sBlockName);
-        feq(p->m_sTechnican);
-        feq(p->m_sDeviceName);
-        feq(p->m_sGUIDStackThumbnail);
-        feq(p->m_sBlockLengthUnit);
-        feq(p->m_sCAMFiles);
+        free(p->m_sStackOrderID);
+        free(p->m_sDescription);
+        free(p->m_sDate);
+        free(p->m_sMaterialCompany);
+        free(p->m_sMaterialName);
+        free(p->m_sMaterialType);
+        free(p->m_sBlockName);
+        free(p->m_sTechnican);
+        free(p->m_sDeviceName);
+        free(p->m_sGUIDStackThumbnail);
+        free(p->m_sBlockLengthUnit);
+        free(p->m_sCAMFiles);
         *p = default(SiSStackOrderInfo);
     }
 
     /// <summary>Copies a CAD value; its string is duplicated</summary>
-    public static void dbv(SiSCADValueData* target, SiSCADValueData* source)
+    public static void CopyCADValueData(SiSCADValueData* target, SiSCADValueData* source)
     {
         *target = *source;
         target->sVal = Duplicate(source->sVal);
     }
 
     /// <summary>Copies an ATL.ab, whose 8 bytes hold a UTF-16 block</summary>
-    public static void fep(ATL.ab* target, ATL.ab* source)
+    public static void CopyAtlString(ATL.ab* target, ATL.ab* source)
     {
         *(ushort**)target = Duplicate(*(ushort**)source);
     }
 
     /// <summary>Destroys an ATL.ab</summary>
-    public static void fes(ATL.ab* target)
+    public static void DestroyAtlString(ATL.ab* target)
     {
-        feq(*(ushort**)target);
+        free(*(ushort**)target);
         *(ushort**)target = null;
     }
 
     /// <summary>The HID device manager</summary>
-    public static SiCRTHIDDeviceManager ffd()
+    public static SiCRTHIDDeviceManager GetHIDDeviceManager()
     {
         return SiCRTHIDDeviceManager.Instance;
     }
 
     /// <summary>Connects the HID device manager to a window</summary>
-    public static bool ffb(SiCRTHIDDeviceManager mgr, HWND__* hwnd)
+    public static bool ConnectHIDDeviceManager(SiCRTHIDDeviceManager mgr, HWND__* hwnd)
     {
         if (hwnd == null)
             return false;
@@ -108,16 +108,16 @@ internal static unsafe class Module1
     }
 
     /// <summary>Whether the HID device manager evaluates data</summary>
-    public static bool ffa(SiCRTHIDDeviceManager mgr)
+    public static bool IsHIDDataEvaluationActive(SiCRTHIDDeviceManager mgr)
     {
         return mgr.Window != IntPtr.Zero;
     }
 
     /// <summary>Hands one raw input to the HID device manager; true when it is taken</summary>
-    public static bool fez(SiCRTHIDDeviceManager mgr, uint code, HRAWINPUT__* rawInput)
+    public static bool OnHIDRawInput(SiCRTHIDDeviceManager mgr, uint code, HRAWINPUT__* rawInput)
     {
         const uint RIM_INPUT = 0, RIM_INPUTSINK = 1;
-        return ffa(mgr) && rawInput != null && (code == RIM_INPUT || code == RIM_INPUTSINK);
+        return IsHIDDataEvaluationActive(mgr) && rawInput != null && (code == RIM_INPUT || code == RIM_INPUTSINK);
     }
 
     /// <summary>Writes a text to the debug output</summary>

@@ -62,7 +62,7 @@ namespace VelleVan
             if (hMainWindow != IntPtr.Zero)
             {
                 HWND__ * phwnd = (HWND__ *)hMainWindow.ToPointer();
-                result = Module1.ffb(Module1.ffd(), phwnd);
+                result = Module1.ConnectHIDDeviceManager(Module1.GetHIDDeviceManager(), phwnd);
                 m_bInited = result;
             }           
             return result;
@@ -72,7 +72,7 @@ namespace VelleVan
         {
             bool result = false;
 
-            result = Module1.ffa(Module1.ffd());
+            result = Module1.IsHIDDataEvaluationActive(Module1.GetHIDDeviceManager());
             
             return result;
         }
@@ -85,7 +85,7 @@ namespace VelleVan
         {
             uint sicodetemp = (uint)ptrInputCode.ToPointer();
             HRAWINPUT__* prawinput = (HRAWINPUT__*)ptrRawInput.ToPointer();
-            bool result = Module1.fez(Module1.ffd(), sicodetemp, prawinput);
+            bool result = Module1.OnHIDRawInput(Module1.GetHIDDeviceManager(), sicodetemp, prawinput);
 
             
             return result;

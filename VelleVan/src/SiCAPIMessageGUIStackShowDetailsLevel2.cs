@@ -127,10 +127,10 @@ namespace msclr.interop
             if (ptr != null)
             {
                 {
-                    // dby runs before the delete, so the struct's owned members are released
-                    // before its memory is freed.
+                    // DestroyStackOrderInfo runs before the delete, so the struct's owned members
+                    // are released before its memory is freed.
                     SiSStackOrderInfo* nptr = ptr;
-                    Module1.dby(nptr);
+                    Module1.DestroyStackOrderInfo(nptr);
                     Module1.delete((void*)nptr);
                 }
                 // Cleared so that a repeated Dispose skips the delete.

@@ -27,7 +27,7 @@ namespace msclr.interop
             SiSCADValueData* ptr = this.toPtr;
             if (ptr != null)
             {
-                Module1.feq(ptr->sVal);
+                Module1.free(ptr->sVal);
                 Module1.delete((void*)ptr);
                 this.toPtr = null;
             }
@@ -88,7 +88,7 @@ internal struct SiSCADValueData
     [System.Runtime.CompilerServices.SpecialName]
     unsafe public static void CopyFrom(SiSCADValueData* target, SiSCADValueData* source)
     {
-        Module1.dbv(target, source);
+        Module1.CopyCADValueData(target, source);
     }
 }
 #endregion

@@ -1140,7 +1140,7 @@ namespace msclr.interop
     }
 
     /// <summary>
-    /// Holds a native pointer and releases it through Module1.feq on both dispose paths.
+    /// Holds a native pointer and releases it through Module1.free on both dispose paths.
     /// </summary>
     internal class NativePointerHolder
     : context_node_base, IDisposable
@@ -1149,7 +1149,7 @@ namespace msclr.interop
 
         unsafe private void finally_do_delete()
         {
-            Module1.feq((void*)this._ptr);
+            Module1.free((void*)this._ptr);
         }
 
         /// <summary>
@@ -1163,7 +1163,7 @@ namespace msclr.interop
             // disposing twice releases it twice.
             if (disposing)
             {
-                Module1.feq((void*)this._ptr);
+                Module1.free((void*)this._ptr);
             }
             else
             {
@@ -1267,7 +1267,7 @@ namespace msclr.interop
             {
                 // The element is released by the native routine with flag 1u instead of a plain
                 // delete.
-                Module1.czv(ptr, 1u);
+                Module1.DestroyRestorationElement(ptr, 1u);
                 this.toPtr = null;
             }
         }
@@ -1371,7 +1371,7 @@ namespace msclr.interop
                     // The native cleanup routine runs before the memory is deleted, so the
                     // struct's owned members are released before it is.
                     SiSCaseRestorationInfo* nptr = ptr;
-                    Module1.czy(nptr);
+                    Module1.DestroyCaseRestorationInfo(nptr);
                     Module1.delete((void*)nptr);
                 }
                 // Cleared so that a repeated Dispose does not delete the struct twice.
@@ -1446,8 +1446,8 @@ namespace msclr.interop
     }
 
     /// <summary>
-    /// Owns a native case info object. The contents are destroyed with czp, then the memory is
-    /// deleted.
+    /// Owns a native case info object. The contents are destroyed with DestroyCaseInfo, then the
+    /// memory is deleted.
     /// </summary>
     internal class CaseInfoHandle
     : context_node_base, IDisposable
@@ -1482,7 +1482,7 @@ namespace msclr.interop
             {
                 {
                     SiSCaseInfo* nptr = ptr;
-                    Module1.czp(nptr);
+                    Module1.DestroyCaseInfo(nptr);
                     Module1.delete((void*)nptr);
                 }
                 // Nulled so that a later dispose skips the delete.
@@ -1535,13 +1535,13 @@ namespace ATL
         [System.Runtime.CompilerServices.SpecialName]
         unsafe public static void CopyFrom(ab* target, ab* source)
         {
-            Module1.fep(target, source);
+            Module1.CopyAtlString(target, source);
         }
 
         [System.Runtime.CompilerServices.SpecialName]
         unsafe public static void DestroyValue(ab* target)
         {
-            Module1.fes(target);
+            Module1.DestroyAtlString(target);
         }
     }
 }
