@@ -375,13 +375,13 @@ namespace VelleVan
     /// <summary>
     /// Dispose
     /// </summary>
-    /// <param name="A_0"></param>
+    /// <param name="disposing"></param>
     [HandleProcessCorruptedStateExceptions]
-    protected void Dispose([MarshalAs(UnmanagedType.U1)] Boolean A_0)
+    protected void Dispose([MarshalAs(UnmanagedType.U1)] Boolean disposing)
     {
       // The notification callback is disposed after the system information callback, and the
       // nested finally blocks make sure it runs even if the first one throws.
-      if (A_0)
+      if (disposing)
       {
         try
         {

@@ -97,10 +97,10 @@ namespace VelleVan
     /// <summary>
     /// Dispose
     /// </summary>
-    /// <param name="A_0"></param>
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] Boolean A_0)
+    /// <param name="disposing"></param>
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] Boolean disposing)
     {
-      if (A_0)
+      if (disposing)
       {
         Dispose_Checked();
       }

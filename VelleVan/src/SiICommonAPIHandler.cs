@@ -27,11 +27,11 @@ namespace VelleVan
     /// <summary>
     /// Dispose
     /// </summary>
-    /// <param name="A_0"></param>
+    /// <param name="disposing"></param>
     [HandleProcessCorruptedStateExceptions]
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] Boolean A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] Boolean disposing)
     {
-      if (A_0)
+      if (disposing)
       {
         Dispose_Checked();
       }
