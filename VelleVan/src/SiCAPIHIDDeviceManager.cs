@@ -61,8 +61,7 @@ namespace VelleVan
             
             if (hMainWindow != IntPtr.Zero)
             {
-                HWND__ * phwnd = (HWND__ *)hMainWindow.ToPointer();
-                result = Module1.ConnectHIDDeviceManager(Module1.GetHIDDeviceManager(), phwnd);
+                result = Module1.ConnectHIDDeviceManager(Module1.GetHIDDeviceManager(), (HWND__*)hMainWindow.ToPointer());
                 m_bInited = result;
             }           
             return result;
@@ -70,11 +69,7 @@ namespace VelleVan
 
         unsafe public bool IsDataEvaluationActive()
         {
-            bool result = false;
-
-            result = Module1.IsHIDDataEvaluationActive(Module1.GetHIDDeviceManager());
-            
-            return result;
+            return Module1.IsHIDDataEvaluationActive(Module1.GetHIDDeviceManager());
         }
 
         /// <summary>
@@ -83,12 +78,8 @@ namespace VelleVan
         /// </summary>
         unsafe public bool OnRawInput(IntPtr ptrInputCode, IntPtr ptrRawInput)
         {
-            uint sicodetemp = (uint)ptrInputCode.ToPointer();
-            HRAWINPUT__* prawinput = (HRAWINPUT__*)ptrRawInput.ToPointer();
-            bool result = Module1.OnHIDRawInput(Module1.GetHIDDeviceManager(), sicodetemp, prawinput);
-
-            
-            return result;
+            return Module1.OnHIDRawInput(Module1.GetHIDDeviceManager(), (uint)ptrInputCode.ToPointer(),
+                (HRAWINPUT__*)ptrRawInput.ToPointer());
         }
     } //end of class SiCAPIHIDDeviceManager
 }

@@ -32,10 +32,10 @@ namespace VelleVan
                 MemberTypes mtype;
 
                 // GetMembers returns only public members, so private state is never dumped.
-                MemberInfo[] miif = obj.GetType().GetMembers();
-                foreach (MemberInfo miel in miif)
+                MemberInfo[] members = obj.GetType().GetMembers();
+                foreach (MemberInfo member in members)
                 {
-                    mtype = miel.MemberType;
+                    mtype = member.MemberType;
                     //check if its property or field.
                     if (MemberTypes.Property.Equals(mtype) || MemberTypes.Field.Equals(mtype))
                     {
@@ -43,13 +43,13 @@ namespace VelleVan
                         value = null;
                         if (MemberTypes.Field.Equals(mtype))
                         {
-                            FieldInfo field = (FieldInfo)miel;
+                            FieldInfo field = (FieldInfo)member;
                             name = field.Name;
                             value = field.GetValue(obj);
                         }
                         else if (MemberTypes.Property.Equals(mtype))
                         {
-                            PropertyInfo prop = (PropertyInfo)miel;
+                            PropertyInfo prop = (PropertyInfo)member;
                             // Indexers are skipped because they cannot be read without arguments.
                             // Their name stays null, so nothing is written for them.
                             if (prop.GetIndexParameters().Length == 0)

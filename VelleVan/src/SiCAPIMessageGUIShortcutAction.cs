@@ -25,7 +25,7 @@ namespace msclr.interop
             SiSMessageGUIShortcutActionData* ptr = this.toPtr;
             if (ptr != null)
             {
-                Module1.delete((void*)ptr);
+                Module1.delete(ptr);
                 // Nulling the pointer makes a repeated release a no-op.
                 this.toPtr = null;
             }

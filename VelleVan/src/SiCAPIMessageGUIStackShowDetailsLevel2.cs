@@ -113,8 +113,7 @@ namespace msclr.interop
             ptr->m_bShowBlockLength = _from_object.m_bShowBlockLength;
             ptr->m_sBlockLengthUnit = marshal_context.alloc_string(_from_object.m_sBlockLengthUnit);
             ptr->m_isOnStackEditCard = marshal_context.from_nullable(_from_object.m_isOnStackEditCard);
-            marshal_context ctx = this.context;
-            ptr->m_sCAMFiles = (ushort**)ctx.from_list(_from_object.m_sCAMFiles, s => (IntPtr)ctx.marshal_as(s), out ptr->m_sCAMFilesCount);
+            ptr->m_sCAMFiles = (ushort**)context.from_list(_from_object.m_sCAMFiles, s => (IntPtr)context.marshal_as(s), out ptr->m_sCAMFilesCount);
             ptr->m_bUserInputValid = _from_object.m_bUserInputValid;
             ptr->m_eDisplayType = (int)_from_object.m_eDisplayType;
             *_to_object = ptr;
@@ -126,13 +125,10 @@ namespace msclr.interop
             SiSStackOrderInfo* ptr = this.toPtr;
             if (ptr != null)
             {
-                {
-                    // DestroyStackOrderInfo runs before the delete, so the struct's owned members
-                    // are released before its memory is freed.
-                    SiSStackOrderInfo* nptr = ptr;
-                    Module1.DestroyStackOrderInfo(nptr);
-                    Module1.delete((void*)nptr);
-                }
+                // DestroyStackOrderInfo runs before the delete, so the struct's owned members
+                // are released before its memory is freed.
+                Module1.DestroyStackOrderInfo(ptr);
+                Module1.delete(ptr);
                 // Cleared so that a repeated Dispose skips the delete.
                 this.toPtr = null;
             }

@@ -253,7 +253,7 @@ namespace VelleVan
       // unknown key is simply ignored.
       m_dictScenes.Remove(eD3DScene);
       if (scene != null)
-        ((IDisposable)scene).Dispose();
+        scene.Dispose();
     }
 		/// <summary>
 		/// Post a message to a scene

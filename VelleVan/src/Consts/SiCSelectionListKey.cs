@@ -20,7 +20,7 @@ namespace VelleVan.Consts
         /// </summary>
         public SiCSelectionListKey(SiESelectionTarget eTarget)
         {
-            Init((int)eTarget, (int)0, "");
+            Init((int)eTarget, 0, "");
         }
 
         /// <summary>

@@ -28,7 +28,7 @@ namespace msclr.interop
             if (ptr != null)
             {
                 Module1.free(ptr->sVal);
-                Module1.delete((void*)ptr);
+                Module1.delete(ptr);
                 this.toPtr = null;
             }
         }

@@ -1149,7 +1149,7 @@ namespace msclr.interop
 
         unsafe private void finally_do_delete()
         {
-            Module1.free((void*)this._ptr);
+            Module1.free(this._ptr);
         }
 
         /// <summary>
@@ -1163,7 +1163,7 @@ namespace msclr.interop
             // disposing twice releases it twice.
             if (disposing)
             {
-                Module1.free((void*)this._ptr);
+                Module1.free(this._ptr);
             }
             else
             {
@@ -1192,8 +1192,7 @@ namespace msclr.interop
         {
             // This can throw OutOfMemoryException before any field is set, and then nothing needs
             // freeing.
-            IntPtr tempPtr = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(_from_object);
-            this._ip = tempPtr;
+            this._ip = Marshal.StringToHGlobalUni(_from_object);
             *_to_object = (ushort*)this._ip.ToPointer();
         }
 
@@ -1307,7 +1306,7 @@ namespace msclr.interop
             // The block is opaque and owns nothing, so only the block itself is freed.
             if (this.toPtr != null)
             {
-                Module1.delete((void*)this.toPtr);
+                Module1.delete(this.toPtr);
                 this.toPtr = null;
             }
         }
@@ -1356,9 +1355,8 @@ namespace msclr.interop
             ptr->m_sBlockColorName = marshal_context.alloc_string(_from_object.m_sBlockColorName);
             ptr->m_sMaterialName = marshal_context.alloc_string(_from_object.m_sMaterialName);
             ptr->m_sDeviceName = marshal_context.alloc_string(_from_object.m_sDeviceName);
-            marshal_context ctx = this.context;
-            ptr->m_aRestorationElementList = (SiSRestorationElement**)ctx.from_list(_from_object.m_aRestorationElementList,
-                e => (IntPtr)ctx.marshal_as(e), out ptr->m_aRestorationElementListCount);
+            ptr->m_aRestorationElementList = (SiSRestorationElement**)context.from_list(_from_object.m_aRestorationElementList,
+                e => (IntPtr)context.marshal_as(e), out ptr->m_aRestorationElementListCount);
             *_to_object = ptr;
         }
 
@@ -1367,13 +1365,10 @@ namespace msclr.interop
             SiSCaseRestorationInfo* ptr = this.toPtr;
             if (ptr != null)
             {
-                {
-                    // The native cleanup routine runs before the memory is deleted, so the
-                    // struct's owned members are released before it is.
-                    SiSCaseRestorationInfo* nptr = ptr;
-                    Module1.DestroyCaseRestorationInfo(nptr);
-                    Module1.delete((void*)nptr);
-                }
+                // The native cleanup routine runs before the memory is deleted, so the
+                // struct's owned members are released before it is.
+                Module1.DestroyCaseRestorationInfo(ptr);
+                Module1.delete(ptr);
                 // Cleared so that a repeated Dispose does not delete the struct twice.
                 this.toPtr = null;
             }
@@ -1413,7 +1408,7 @@ namespace msclr.interop
             // The record is opaque and owns nothing, so only the record itself is freed.
             if (this.toPtr != null)
             {
-                Module1.delete((void*)this.toPtr);
+                Module1.delete(this.toPtr);
                 this.toPtr = null;
             }
         }
@@ -1469,9 +1464,8 @@ namespace msclr.interop
             ptr->m_ProductVersion = marshal_context.alloc_string(_from_object.m_ProductVersion);
             ptr->m_AcquireDevice = _from_object.m_AcquireDevice;
             ptr->m_eLoadPermission = (int)_from_object.m_eLoadPermission;
-            marshal_context ctx = this.context;
-            ptr->m_aRestorationList = (SiSCaseRestorationInfo**)ctx.from_list(_from_object.m_aRestorationList,
-                r => (IntPtr)ctx.marshal_as(r), out ptr->m_aRestorationListCount);
+            ptr->m_aRestorationList = (SiSCaseRestorationInfo**)context.from_list(_from_object.m_aRestorationList,
+                r => (IntPtr)context.marshal_as(r), out ptr->m_aRestorationListCount);
             *_to_object = ptr;
         }
 
@@ -1480,11 +1474,8 @@ namespace msclr.interop
             SiSCaseInfo* ptr = this.toPtr;
             if (ptr != null)
             {
-                {
-                    SiSCaseInfo* nptr = ptr;
-                    Module1.DestroyCaseInfo(nptr);
-                    Module1.delete((void*)nptr);
-                }
+                Module1.DestroyCaseInfo(ptr);
+                Module1.delete(ptr);
                 // Nulled so that a later dispose skips the delete.
                 this.toPtr = null;
             }
