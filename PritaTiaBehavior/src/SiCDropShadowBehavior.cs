@@ -19,7 +19,7 @@ namespace PritaTia.Behavior
     {
         #region fields and properties
 
-        private const string _canvasName = "DropShadowGrid_for_";
+        private const string _gridName = "DropShadowGrid_for_";
         private const string _imageName = "DropShadowImage_for_";
         private DependencyObject _treeParent;
         private Grid _myGrid;
@@ -167,7 +167,7 @@ namespace PritaTia.Behavior
         /// Gibt die Dauer der Ein- und Ausblendeanimation an.
         /// </summary>
         public static readonly DependencyProperty FadingDurationProperty = DependencyProperty.Register("FadingDuration", typeof(double), typeof(SiCDropShadowBehavior),
-            new UIPropertyMetadata((double)0));
+            new UIPropertyMetadata(0D));
 
         [Category("SELTALIN")]
         [Description("Gibt die Dauer der Ein- und Ausblendeanimation an.")]
@@ -195,7 +195,7 @@ namespace PritaTia.Behavior
         /// Alle Ausgabe-Farbwerte werden mit diesem Faktor multiplziert
         /// </summary>
         public static readonly DependencyProperty ColorScalingFactorProperty = DependencyProperty.Register("ColorScalingFactor", typeof(double), typeof(SiCDropShadowBehavior),
-            new UIPropertyMetadata((double)1));
+            new UIPropertyMetadata(1D));
 
         /// <summary>
         /// The default 1 skips scaling. Other factors multiply each channel difference, capped at
@@ -259,7 +259,7 @@ namespace PritaTia.Behavior
         protected override void OnAttached()
         {
             base.OnAttached();
-            _shadowedElement = AssociatedObject as FrameworkElement;
+            _shadowedElement = AssociatedObject;
             _treeParent = VisualTreeHelper.GetParent(_shadowedElement);
 
             // The element is moved into a wrapper Grid that takes its place. The image is added
@@ -370,7 +370,7 @@ namespace PritaTia.Behavior
 
             _shadowImage.Name = _imageName + _shadowedElement.Name;
             if (_myGrid != null)
-                _myGrid.Name = _canvasName + _shadowedElement.Name;
+                _myGrid.Name = _gridName + _shadowedElement.Name;
         }
              
         protected override void OnDetaching()
@@ -554,7 +554,7 @@ namespace PritaTia.Behavior
                 {
                     // The effect colour is always opaque; shadow strength comes from the image's
                     // Opacity instead.
-                    _myDropShadowEffect.Color = Color.FromArgb((byte)255, Color.R, Color.G, Color.B);
+                    _myDropShadowEffect.Color = Color.FromArgb(255, Color.R, Color.G, Color.B);
                     InvalidateImage();
                     RefreshImage();
                 }

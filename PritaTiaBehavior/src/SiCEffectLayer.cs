@@ -57,30 +57,30 @@ namespace PritaTia.Behavior
 
         private static void SourceFrameworkElementChanged(DependencyObject senderObject, DependencyPropertyChangedEventArgs e)
         {
-            var es = e.OldValue as FrameworkElement;
-            var ns = e.NewValue as FrameworkElement;
-            var sCsc2D = senderObject as SiCEffectLayer;
-            if (sCsc2D != null)
+            var oldSource = e.OldValue as FrameworkElement;
+            var newSource = e.NewValue as FrameworkElement;
+            var layer = senderObject as SiCEffectLayer;
+            if (layer != null)
             {
-                if (es != null)
+                if (oldSource != null)
                 {
-                    es.Loaded -= sCsc2D.HandleSourceFrameworkElementLoaded;
+                    oldSource.Loaded -= layer.HandleSourceFrameworkElementLoaded;
                     // The property already holds the new element, so the handler is taken off the
                     // old one here.
-                    es.SizeChanged -= sCsc2D.HandleSizeChanged;
-                    sCsc2D._sourceEventsAttached = false;
+                    oldSource.SizeChanged -= layer.HandleSizeChanged;
+                    layer._sourceEventsAttached = false;
                 }
-                if (ns != null)
+                if (newSource != null)
                 {
                     // A loaded element will not raise Loaded again, so it is wired up now;
                     // otherwise wiring waits for its Loaded event.
-                    if (ns.IsLoaded)
+                    if (newSource.IsLoaded)
                     {
-                        sCsc2D.InitializeSourceFrameworkElement();
+                        layer.InitializeSourceFrameworkElement();
                     }
                     else
                     {
-                        ns.Loaded += sCsc2D.HandleSourceFrameworkElementLoaded;
+                        newSource.Loaded += layer.HandleSourceFrameworkElementLoaded;
                     }
                 }
             }
@@ -105,15 +105,15 @@ namespace PritaTia.Behavior
 
         private static void ScaleFactorChanged(DependencyObject senderObject, DependencyPropertyChangedEventArgs e)
         {
-            var  rCsc2D        = senderObject as SiCEffectLayer;
-            var  uSelectedItem = (double)e.NewValue;
+            var  layer         = senderObject as SiCEffectLayer;
+            var  scaleFactor   = (double)e.NewValue;
             
-            if (rCsc2D != null)
+            if (layer != null)
             {
                 // Both axes take the same factor, so the image keeps its aspect ratio. While own
                 // events are attached, this change reaches HandleTransformChanged.
-                rCsc2D.Scale.ScaleX = uSelectedItem;
-                rCsc2D.Scale.ScaleY = uSelectedItem;
+                layer.Scale.ScaleX = scaleFactor;
+                layer.Scale.ScaleY = scaleFactor;
             }
         }
 
@@ -171,31 +171,31 @@ namespace PritaTia.Behavior
 
         public static void UseVisualBrushPropertyChanged(object senderObject, DependencyPropertyChangedEventArgs e)
         {
-            var  rCsc2D        = senderObject as SiCEffectLayer;
-            bool bUseVisBrush  = (bool)e.NewValue;
+            var  layer          = senderObject as SiCEffectLayer;
+            bool useVisualBrush = (bool)e.NewValue;
 
-            if (bUseVisBrush)
+            if (useVisualBrush)
             {
-                rCsc2D._bgVisualBrush = new VisualBrush();
+                layer._bgVisualBrush = new VisualBrush();
                 // Absolute units let HandleTransformChanged set the Viewbox in the source's own
                 // coordinates.
-                rCsc2D._bgVisualBrush.ViewboxUnits = System.Windows.Media.BrushMappingMode.Absolute;
-                if (rCsc2D.SourceFrameworkElement != null)
+                layer._bgVisualBrush.ViewboxUnits = System.Windows.Media.BrushMappingMode.Absolute;
+                if (layer.SourceFrameworkElement != null)
                 {
-                    rCsc2D._bgVisualBrush.Visual       = (Visual)rCsc2D.SourceFrameworkElement;
+                    layer._bgVisualBrush.Visual       = layer.SourceFrameworkElement;
                 }
-                rCsc2D._bgCacheBrush            = null;
-                rCsc2D.Fill                        = rCsc2D._bgVisualBrush;
+                layer._bgCacheBrush            = null;
+                layer.Fill                        = layer._bgVisualBrush;
             }
             else
             {
-                rCsc2D._bgCacheBrush               = new BitmapCacheBrush();
-                if (rCsc2D.SourceFrameworkElement != null)
+                layer._bgCacheBrush               = new BitmapCacheBrush();
+                if (layer.SourceFrameworkElement != null)
                 {
-                    rCsc2D._bgCacheBrush.Target        = (Visual)rCsc2D.SourceFrameworkElement;
+                    layer._bgCacheBrush.Target        = layer.SourceFrameworkElement;
                 }
-                rCsc2D._bgVisualBrush           = null;
-                rCsc2D.Fill                        =  rCsc2D._bgCacheBrush;
+                layer._bgVisualBrush           = null;
+                layer.Fill                        =  layer._bgCacheBrush;
             }
         }
 

@@ -46,12 +46,11 @@ namespace PritaTia.Behavior
             get { return (_blurredSceneSource); }
             set
             {
-                FrameworkElement nValue = (FrameworkElement)value;
                 // Null is ignored, so once set the shared source cannot be cleared. Assigning the
                 // same element raises no notification.
-                if (nValue != null && nValue != _blurredSceneSource)
+                if (value != null && value != _blurredSceneSource)
                 {
-                    _blurredSceneSource = nValue;
+                    _blurredSceneSource = value;
                     RaisePropertyChanged("BlurredSceneSourceStatic");
                 }
             }
@@ -67,12 +66,11 @@ namespace PritaTia.Behavior
             get { return (_conditionalVisibility); }
             set
             {
-                Visibility nValue = (Visibility)value;
                 // Only a real change is raised, so instances pushing their value back do not cause
                 // repeated notifications.
-                if (nValue != _conditionalVisibility)
+                if (value != _conditionalVisibility)
                 {
-                    _conditionalVisibility = nValue;
+                    _conditionalVisibility = value;
                     RaisePropertyChanged("ConditionalVisibilityStatic");
                 }
             }
@@ -136,20 +134,20 @@ namespace PritaTia.Behavior
 
         private static void HandleIsLayerAlwaysVisibleChanged(object senderObject, DependencyPropertyChangedEventArgs e)
         {
-            var rSceLe = senderObject as SiCEffectLayerBlurEffect;
+            var layer = senderObject as SiCEffectLayerBlurEffect;
 
-            if (rSceLe != null)
+            if (layer != null)
             {
-                bool  uIsAlwaysVisible = (bool)e.NewValue;
+                bool isAlwaysVisible = (bool)e.NewValue;
 
-                if (!uIsAlwaysVisible)
+                if (!isAlwaysVisible)
                 {
                     // Writes Visibility directly, replacing any local value the layer had.
-                    rSceLe.SetValue(VisibilityProperty, ConditionalVisibilityStatic);
+                    layer.SetValue(VisibilityProperty, ConditionalVisibilityStatic);
                 }
                 else
                 {
-                    rSceLe.SetValue(VisibilityProperty, Visibility.Visible);
+                    layer.SetValue(VisibilityProperty, Visibility.Visible);
                 }
             }
         }
@@ -304,11 +302,11 @@ namespace PritaTia.Behavior
         {
             // Takes an atomic snapshot of the delegate, so a handler removed between the check and
             // the call cannot make it null. The sender is null because the property is static.
-            var rSPCED = Interlocked.CompareExchange(ref StaticPropertyChanged, null, null);
+            var handler = Interlocked.CompareExchange(ref StaticPropertyChanged, null, null);
 
-            if ((rSPCED != null))
+            if (handler != null)
             {
-                rSPCED(null, new PropertyChangedEventArgs(propertyName));
+                handler(null, new PropertyChangedEventArgs(propertyName));
             }
         }
         #endregion
