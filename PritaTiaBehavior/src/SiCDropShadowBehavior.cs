@@ -366,7 +366,7 @@ namespace PritaTia.Behavior
             }
 
             if (AssociatedObject != null)
-                AssociatedObject.Loaded += new RoutedEventHandler(Loaded);
+                AssociatedObject.Loaded += new RoutedEventHandler(HandleLoaded);
 
             _shadowImage.Name = _imageName + _shadowedElement.Name;
             if (_myGrid != null)
@@ -375,10 +375,10 @@ namespace PritaTia.Behavior
              
         protected override void OnDetaching()
         {
-            AssociatedObject.Loaded -= new RoutedEventHandler(Loaded);
-            // The element may stay in the tree, so the handlers that Loaded added go too.
-            AssociatedObject.IsVisibleChanged -= new DependencyPropertyChangedEventHandler(IsVisibleChanged);
-            AssociatedObject.SizeChanged -= new SizeChangedEventHandler(SizeChanged);
+            AssociatedObject.Loaded -= new RoutedEventHandler(HandleLoaded);
+            // The element may stay in the tree, so the handlers that HandleLoaded added go too.
+            AssociatedObject.IsVisibleChanged -= new DependencyPropertyChangedEventHandler(HandleIsVisibleChanged);
+            AssociatedObject.SizeChanged -= new SizeChangedEventHandler(HandleSizeChanged);
             AssociatedObject.Unloaded -= new RoutedEventHandler(HandleUnloaded);
 
             if (_parentPanel != null)
@@ -408,8 +408,8 @@ namespace PritaTia.Behavior
                 _myGrid.Children.Remove(_shadowImage);
                 _parentDecorator.Child = _shadowedElement;
             }
-            // This mirrors Loaded and returns the other behaviors to the element. Attach does not
-            // move them in the collections, so they are still listed on the element.
+            // This mirrors HandleLoaded and returns the other behaviors to the element. Attach does
+            // not move them in the collections, so they are still listed on the element.
             if (_myGrid != null)
             {
                foreach(System.Windows.Interactivity.Behavior b in Interaction.GetBehaviors(AssociatedObject))
@@ -594,14 +594,14 @@ namespace PritaTia.Behavior
 
         #region eventhandler
 
-        private void Loaded(object sender, RoutedEventArgs e)
+        private void HandleLoaded(object sender, RoutedEventArgs e)
         {
-            _shadowedElement.IsVisibleChanged += new DependencyPropertyChangedEventHandler(IsVisibleChanged);
-           _shadowedElement.SizeChanged += new SizeChangedEventHandler(SizeChanged);
+            _shadowedElement.IsVisibleChanged += new DependencyPropertyChangedEventHandler(HandleIsVisibleChanged);
+           _shadowedElement.SizeChanged += new SizeChangedEventHandler(HandleSizeChanged);
             _shadowedElement.Unloaded += new RoutedEventHandler(HandleUnloaded);
             // The handler runs once per load; HandleUnloaded subscribes it again. A new delegate
             // with the same target and method unsubscribes the existing one.
-            AssociatedObject.Loaded -= new RoutedEventHandler(Loaded);
+            AssociatedObject.Loaded -= new RoutedEventHandler(HandleLoaded);
 
             RefreshImage();
             // Other behaviors are moved from the element to the wrapper; OnDetaching moves them
@@ -620,13 +620,13 @@ namespace PritaTia.Behavior
         private void HandleUnloaded(object sender, RoutedEventArgs e)
         {
 
-            _shadowedElement.IsVisibleChanged -= new DependencyPropertyChangedEventHandler(IsVisibleChanged);
-            _shadowedElement.SizeChanged -= new SizeChangedEventHandler(SizeChanged);
+            _shadowedElement.IsVisibleChanged -= new DependencyPropertyChangedEventHandler(HandleIsVisibleChanged);
+            _shadowedElement.SizeChanged -= new SizeChangedEventHandler(HandleSizeChanged);
             _shadowedElement.Unloaded -= new RoutedEventHandler(HandleUnloaded);
-            AssociatedObject.Loaded += new RoutedEventHandler(Loaded);
+            AssociatedObject.Loaded += new RoutedEventHandler(HandleLoaded);
         }
 
-        private void IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
+        private void HandleIsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
             // In wrapper mode the whole wrapper follows the element's Visibility; in panel mode
             // only the image does.
@@ -637,7 +637,7 @@ namespace PritaTia.Behavior
             RefreshImage();
         }
 
-        private void SizeChanged(object sender, SizeChangedEventArgs e)
+        private void HandleSizeChanged(object sender, SizeChangedEventArgs e)
         {
             RefreshImage();
         }
